@@ -190,6 +190,9 @@ public class Booster : MonoBehaviour {
 
     public void showBoosterBundle()
     {
+        Time.timeScale = 0;
+        BoosterBundle.SetActive(true);
+        topBar.SetActive(false);
     }
 
 

@@ -145,6 +145,9 @@ public class FireController : MonoBehaviour {
     }
     void showMissileBundle()
     {
+        MissileBundle.SetActive(true);
+        Time.timeScale = 0f;
+        topBar.SetActive(false);
     }
     void LateUpdate()
     {

@@ -92,6 +92,9 @@ public class Levels : MonoBehaviour {
         //For Level 6
         if (PlayerPrefs.GetInt("UnLockedLevel", 1) >= 6)
         {
+            Level6.gameObject.GetComponent<Button>().enabled = true;
+            Level6.gameObject.transform.FindChild("Lock").gameObject.GetComponent<Image>().enabled = false;
+            Level6.gameObject.transform.FindChild("Text").gameObject.GetComponent<Text>().enabled = true;
             Star5.gameObject.SetActive(true);
             Star5bg.gameObject.SetActive(true);
             Star5.fillAmount = PlayerPrefs.GetFloat("star5", 0);

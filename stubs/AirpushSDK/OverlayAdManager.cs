@@ -1,0 +1,20 @@
+// Stand-in for Airpush's OverlayAdManager, the component on an overlay ad's object.
+// OnOverlayDestroyed is raised when that object is destroyed (the host calls Close, as the ad's
+// close button would).
+using System;
+using UnityEngine;
+
+namespace AirpushSDK
+{
+    public class OverlayAdManager : MonoBehaviour
+    {
+        public event Action OnOverlayDestroyed;
+        public bool overlayShown, overlayClickable;
+
+        public void ShowOverlayAd() { overlayShown = true; }
+        public void EnableOverlayAdClick(bool enable) { overlayClickable = enable; }
+        public void Close() { Destroy(gameObject); }
+
+        void OnDestroy() { if (OnOverlayDestroyed != null) OnOverlayDestroyed(); }
+    }
+}
