@@ -3,6 +3,8 @@
 // the type is not an AdsManagerUtil.AdType name. AirShowCachedAd(type) uses up the cached ad and,
 // on the next frame, sends onAdReceived(type) then onAdLoaded(type) to every active scene object
 // (those with the method answer); with no cached ad of that type it sends onError(message).
+// The older callbacks go out too: onAdCached when a request is cached, and with a shown ad
+// onURLReceived("true") (video) or onOverlayTagReceived("true") (overlay).
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -21,8 +23,9 @@ namespace AirpushSDK
         {
             Host.Later(() =>
             {
-                if (!noFill && Enum.IsDefined(typeof(AdsManagerUtil.AdType), adType) && !cached.Contains(adType))
-                    cached.Add(adType);
+                if (noFill || !Enum.IsDefined(typeof(AdsManagerUtil.AdType), adType)) return;
+                if (!cached.Contains(adType)) cached.Add(adType);
+                Send("onAdCached", adType);
             });
         }
 
@@ -35,6 +38,7 @@ namespace AirpushSDK
                 {
                     Send("onAdReceived", adType);
                     Send("onAdLoaded", adType);
+                    Send(adType == "overlay" ? "onOverlayTagReceived" : "onURLReceived", "true");
                 }
                 else Send("onError", "no cached ad of type " + adType);
             });
