@@ -30,13 +30,12 @@ namespace UnityEngine
         internal static List<Coroutine> coroutines = new List<Coroutine>();
         internal static bool building = true;
         internal static string loadName;
-        internal static int frame;
         static Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 
         internal static void Reset()
         {
             objects.Clear(); pending.Clear(); destroys.Clear(); invokes.Clear(); coroutines.Clear();
-            building = true; loadName = null; frame = 0;
+            building = true; loadName = null;
         }
 
         static MethodInfo Find(Type type, string name, bool withArg)
@@ -128,8 +127,6 @@ namespace UnityEngine
 
         internal static void Step(float delta)
         {
-            if (building) Flush();
-            frame++;
             Time.Advance(delta);
             Input.BeginFrame();
             List<MonoBehaviour> live = Live();
@@ -152,7 +149,7 @@ namespace UnityEngine
             EndOfFrame();
         }
 
-        internal static void EndOfFrame()
+        static void EndOfFrame()
         {
             foreach (KeyValuePair<Object, float> d in destroys.ToArray())
                 if (d.Value <= Time.time) { destroys.Remove(d); Kill(d.Key); }
@@ -232,7 +229,7 @@ namespace UnityEngine
             if (w is AsyncOperation) return ((AsyncOperation)w).isDone;
             if (w is WWW) return ((WWW)w).isDone;
             if (w is Coroutine) return ((Coroutine)w).done;
-            return frame > c.frame;
+            return Time.frameCount > c.frame;
         }
 
         static void Advance(Coroutine c)
@@ -244,7 +241,7 @@ namespace UnityEngine
                 object y = top.Current;
                 if (y is IEnumerator) { c.stack.Push((IEnumerator)y); continue; }
                 c.wait = y;
-                c.frame = frame;
+                c.frame = Time.frameCount;
                 if (y is WaitForSeconds) c.until = Time.time + ((WaitForSeconds)y).seconds;
                 return;
             }
