@@ -4,7 +4,8 @@
 // music source) as those scenes hold them, and runs the frame loop. Each typed line is a key name
 // (pressed for one frame) or the name of a public method of MainMenuController (its button is
 // pressed; a volume button passes its bar). It runs a second of frames after each line and prints
-// the scene loads and what the menu shows. It ends on Application.Quit or at the end of input.
+// the scene loads, the URLs opened and what the menu shows. It ends on Application.Quit or at the
+// end of input.
 using System;
 using System.Reflection;
 using UnityEngine;
@@ -15,6 +16,7 @@ static class Program
 {
     static MainMenuController menu;
     static Image soundBar, musicBar;
+    static int urlsShown;
 
     static void Main()
     {
@@ -42,6 +44,7 @@ static class Program
     static void Run(float seconds)
     {
         for (float t = 0; t < seconds && !Host.quit; t += 0.05f) Host.Step(0.05f);
+        for (; urlsShown < Host.urls.Count; urlsShown++) Console.WriteLine("url: " + Host.urls[urlsShown]);
     }
 
     static void Show()

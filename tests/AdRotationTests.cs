@@ -22,7 +22,7 @@ public class AdRotationTests
 
     void Demo(CallAdManager manager)
     {
-        Demo demo = Scene.Make<Demo>("Demo");
+        Demo demo = Scene.Make<Demo>("Demo", sw.VSAds.transform);
         demo.m_AdListener = AirpushAdTests.Listener();
         demo.manager = manager;
         demo.adSwitchScript = sw;
@@ -107,6 +107,8 @@ public class AdRotationTests
             InterstitialVideoTest.isInterstitialLoaded = true;
             Host.Step();
             Assert.Equal(vsFirst ? "InterstitialScene" : "Missions", Application.loadedLevelName);
+            Assert.Single(Host.log.FindAll(l => l == "error occured"));
+            Assert.Single(Host.loads);
         }
     }
 }

@@ -66,6 +66,27 @@ public class BoostTests
     }
 
     [Fact]
+    public void ClosingTheBundleAfterAPurchaseReloadsAFullCharge()
+    {
+        Booster b = Boost<Booster>(1);
+        Host.Step();
+        b.BoostStart();
+        Host.Run(1.2f);
+        b.BoostStop();
+        b.BoostStart();
+        b.BoostStop();
+        PlayerPrefs.SetInt("boosts", 3);
+        b.HideBoosterBundle();
+        Host.Run(0.5f);
+        Assert.True(PlayerPrefs.GetInt("boosts") == 3 && b.BoosterImage.fillAmount == 1f);
+        b.BoostStart();
+        Host.Run(0.85f);
+        Assert.True(PlayerPrefs.GetInt("boosts") == 3 && jet.transform.localPosition.z > 5);
+        Host.Run(0.2f);
+        Assert.Equal(2, PlayerPrefs.GetInt("boosts"));
+    }
+
+    [Fact]
     public void PadButtonBoostsAndReleaseKeepsTimeLeft()
     {
         Booster b = Boost<Booster>(2, true);

@@ -130,7 +130,7 @@ public class VrCubeAdTests
     [Fact]
     public void DemoCubeLoadsAtOnceAndAHeldGazeStartsIt()
     {
-        Fresh("CubeDemoScene", false);
+        Fresh("CubeDemoScene", true);
         var callbacks = Scene.Make<CallbackTest>("Callbacks");
         GameObject cube = Cube("unit", true);
         callbacks.myCube = cube.GetComponent<AdvrEventSystem>();
@@ -143,7 +143,9 @@ public class VrCubeAdTests
         Host.Run(1.2f);
         Assert.False(Playing(cube));
         Host.Step(0.05f);
+        Host.Run(1f);
         Assert.True(Playing(cube));
+        Assert.Contains("NullReferenceException: Object reference not set to an instance of an object.", Host.log);
     }
 
     [Fact]

@@ -56,7 +56,10 @@ namespace UnityEngine
             if (World.building) World.Flush();
             Action[] due = later.ToArray();
             later.Clear();
-            foreach (Action a in due) a();
+            // As in Unity, an exception in a callback is logged and the frame goes on.
+            foreach (Action a in due)
+                try { a(); }
+                catch (Exception e) { log.Add(e.GetType().Name + ": " + e.Message); }
             World.Step(delta);
             guiClicks.Clear();
         }

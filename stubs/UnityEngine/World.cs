@@ -105,7 +105,7 @@ namespace UnityEngine
                 Behaviour[] list = pending.ToArray();
                 pending.Clear();
                 foreach (Behaviour b in list) b.pending = false;
-                foreach (Behaviour b in list) if (!b.destroyed && b.gameObject.activeInHierarchy) Wake(b);
+                foreach (Behaviour b in list) if (!b.awoken && !b.destroyed && b.gameObject.activeInHierarchy) Wake(b);
             }
         }
 
