@@ -39,7 +39,7 @@ public class AdRotationTests
         Host.Step();
         Assert.True(sw.VSAds.activeSelf);
         Host.Step();
-        GameObject.Find("Vast2D(Clone)").GetComponent<Vast2DManager>().Close();
+        Object.Destroy(GameObject.Find("Vast2D(Clone)"));
         Host.Step();
         Assert.Equal("Missions", Application.loadedLevelName);
     }

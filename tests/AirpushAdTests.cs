@@ -55,7 +55,7 @@ public class AirpushAdTests
         Assert.True(ad.GetComponentInChildren<VideoPlaybackBehaviour>().urlReady);
         Assert.Equal(1, started);
         Assert.False(l.m_Loader.activeSelf);
-        ad.GetComponent<Vast3DManager>().Close();
+        Object.Destroy(ad);
         Host.Step();
         Assert.Equal("Splash", Application.loadedLevelName);
     }
@@ -81,7 +81,7 @@ public class AirpushAdTests
         Host.Step();
         OverlayAdManager overlay = GameObject.Find("Overlay(Clone)").GetComponent<OverlayAdManager>();
         Assert.True(overlay.overlayShown && overlay.overlayClickable);
-        overlay.Close();
+        Object.Destroy(overlay.gameObject);
         Host.Step();
         Assert.Equal(1, destroyed);
     }
@@ -132,7 +132,7 @@ public class AirpushAdTests
         Host.Step();
         GameObject ad = GameObject.Find("Vast2D(Clone)");
         Assert.True(ad.GetComponentInChildren<VideoPlaybackBehaviour>().urlReady);
-        ad.GetComponent<Vast2DManager>().Close();
+        Object.Destroy(ad);
         Host.Step();
         Assert.True(menu.menu.activeSelf);
 
@@ -140,7 +140,7 @@ public class AirpushAdTests
         call.Call_immersive360VideoAds();
         Host.Step();
         Host.Step();
-        GameObject.Find("Vast3D(Clone)").GetComponent<Vast3DManager>().Close();
+        Object.Destroy(GameObject.Find("Vast3D(Clone)"));
         Host.Step();
         Assert.True(menu.menu.activeSelf);
         Host.Press("escape");

@@ -41,7 +41,7 @@ public class EnemyPathTests
         EnemyJetAI ai = Enemy(100, 100);
         ai.transform.localPosition = new Vector3(100, -50, 7);
         Host.Step();
-        Assert.True(ai.transform.localPosition == new Vector3(30, -9.9f, 0));
+        Assert.True(Vector3.Distance(ai.transform.localPosition, new Vector3(30, -9.9f, 0)) < 1e-4f);
     }
 
     [Fact]
@@ -53,11 +53,11 @@ public class EnemyPathTests
         Vector3[] at = { new Vector3(0, 0, 10), new Vector3(10, 0, 10), new Vector3(10, 0, 20) };
         for (int i = 0; i < 3; i++) (mover.waypoints[i] = new GameObject("Waypoint").transform).position = at[i];
         Host.Run(0.5f);
-        Assert.True(mover.point == 0 && mover.transform.position == new Vector3(0, 0, 5) && mover.transform.forward == Vector3.forward);
+        Assert.True(mover.point == 0 && Vector3.Distance(mover.transform.position, new Vector3(0, 0, 5)) < 1e-4f && Vector3.Distance(mover.transform.forward, Vector3.forward) < 1e-4f);
         Host.Run(1);
-        Assert.True(mover.point == 1 && mover.transform.forward == Vector3.right);
+        Assert.True(mover.point == 1 && Vector3.Distance(mover.transform.forward, Vector3.right) < 1e-4f);
         Assert.Equal(5, mover.transform.position.x, 3);
         Host.Run(3);
-        Assert.True(mover.point == 2 && mover.transform.position == at[2]);
+        Assert.True(mover.point == 2 && Vector3.Distance(mover.transform.position, at[2]) < 1e-4f);
     }
 }

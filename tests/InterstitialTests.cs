@@ -76,7 +76,7 @@ public class InterstitialTests
         Assert.Empty(Host.loads);
         Scene.Make<clickManagr>("Click").interstitialAD();
         Host.Run(0.2f);
-        cube.SendMessage("OnAdFailed"); // the hide animation's event
+        cube.SendMessage("OnAdFailed", null); // the hide animation's event
         Host.Step();
         At("Scene1");
     }
@@ -124,7 +124,7 @@ public class InterstitialTests
         Scene.Fresh("GVR Ad Scene");
         foreach (string b in "interstitialAD:InterstitialScene,rewardedVideoFtn:RewardDemoScene,backToAdScene:Standard_sample,backToGVRScene:GVR Ad Scene,backToCubeDemo:CubeDemoScene".Split(','))
         {
-            Scene.Make<clickManagr>("Click").SendMessage(b.Split(':')[0]);
+            Scene.Make<clickManagr>("Click").gameObject.SendMessage(b.Split(':')[0], null);
             Host.Step();
             At(b.Split(':')[1]);
         }

@@ -112,7 +112,7 @@ public class MissionSelectTests
         At(20, 2);
         Assert.True(PlayOpen(missions[2]));
 
-        missions[3].SendMessage("OnMouseDown");
+        missions[3].gameObject.SendMessage("OnMouseDown", null);
         Host.Run(2f);
         At(30, 3);
         Assert.True(missions[3].LockIM.activeSelf && missions[3].Play.image.sprite == missions[3].Locked);
@@ -122,7 +122,7 @@ public class MissionSelectTests
         Assert.Contains(missions[3].clickb, Host.clips);
         Assert.Empty(Host.loads);
 
-        missions[2].SendMessage("OnMouseDown");
+        missions[2].gameObject.SendMessage("OnMouseDown", null);
         Assert.True(PlayOpen(missions[2]));
         missions[2].load();
         Host.Step();
@@ -135,9 +135,9 @@ public class MissionSelectTests
     {
         Missions(0);
         At(10, 1);
-        missions[2].SendMessage("OnMouseDown");
+        missions[2].gameObject.SendMessage("OnMouseDown", null);
         Assert.False(PlayOpen(missions[2]));
-        missions[1].SendMessage("OnMouseDown");
+        missions[1].gameObject.SendMessage("OnMouseDown", null);
         Assert.True(PlayOpen(missions[1]));
         Host.Press("escape");
         Host.Step();

@@ -55,7 +55,7 @@ public class RewardedVrTests
         Host.Run(23f);
         Assert.Empty(Host.loads);
         Assert.Single(GoogleMobileAds.Api.NativeAdRegistry.requests);
-        GameObject.Find("AdvrCube").SendMessage("OnAdFailed"); // the hide animation's event
+        GameObject.Find("AdvrCube").SendMessage("OnAdFailed", null); // the hide animation's event
         Host.Step();
         Assert.False(demo.adStarted);
         Assert.Equal("AdScene", Application.loadedLevelName);

@@ -36,7 +36,7 @@ public class SmallEffectsTests
         Assert.Equal(x + (r - x) * 0.025f, line.transform.localScale.x, 5);
         ad.stopRotation();
         Host.Run(10);
-        Assert.True(ad.transform.rotation == Quaternion.identity);
+        Assert.True(Quaternion.Dot(ad.transform.rotation, Quaternion.identity) > 0.99999f);
     }
 
     [Fact]

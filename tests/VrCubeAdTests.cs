@@ -99,8 +99,8 @@ public class VrCubeAdTests
         Assert.False(Playing(cube));
         Assert.Contains("Callback: Reward user", Host.log);
         Assert.True(Face(cube, "Notification").enabled);
-        helper.SendMessage("OnApplicationQuit");
-        helper.SendMessage("OnApplicationPause", true);
+        helper.gameObject.SendMessage("OnApplicationQuit", null);
+        helper.gameObject.SendMessage("OnApplicationPause", true);
         Assert.Equal(new[] { "Jet|" + Url, "Jet|" + Url }, Host.notifications);
         foreach (string a in "GazeEnter GazeExit GazeTrigger TransformStart InstallTime VideoFinished AutoClosed GazeTime TransformStop".Split(' '))
             Assert.Contains(a, Hits(cube));
@@ -121,7 +121,7 @@ public class VrCubeAdTests
         Assert.Contains(Animator.StringToHash("hideTrigger"), failed.GetComponent<Animator>().triggers);
         bool failEvent = false;
         failed.GetComponent<AdvrEventSystem>().OnAdFailed += () => failEvent = true;
-        failed.SendMessage("OnAdFailed"); // the hide animation's event
+        failed.SendMessage("OnAdFailed", null); // the hide animation's event
         Host.Step();
         Assert.True(failEvent);
         Assert.False(failed.transform.parent);

@@ -70,7 +70,7 @@ public class WeaponsTests
         fc.fireStart();
         Time.timeScale = 0f;
         Host.Step();
-        Assert.True(gun.Ammo == 4 && fc.fire.transform.localScale == size);
+        Assert.True(gun.Ammo == 4 && Vector3.Distance(fc.fire.transform.localScale, size) < 1e-4f);
         Time.timeScale = 1f;
         gui.MFail = true;
         fc.change();

@@ -1,6 +1,5 @@
 // Stand-in for Airpush's OverlayAdManager, the component on an overlay ad's object.
-// OnOverlayDestroyed is raised when that object is destroyed (the host calls Close, as the ad's
-// close button would).
+// OnOverlayDestroyed is raised when that object is destroyed (as the ad's close button does).
 using System;
 using UnityEngine;
 
@@ -13,7 +12,6 @@ namespace AirpushSDK
 
         public void ShowOverlayAd() { overlayShown = true; }
         public void EnableOverlayAdClick(bool enable) { overlayClickable = enable; }
-        public void Close() { Destroy(gameObject); }
 
         void OnDestroy() { if (OnOverlayDestroyed != null) OnOverlayDestroyed(); }
     }

@@ -1,5 +1,5 @@
 // Stand-in for Airpush's Vast2DManager, the component on a 2D video ad's object. OnVast2DDestoryed
-// is raised when that object is destroyed (the host calls Close, as the ad's close button would).
+// is raised when that object is destroyed (as the ad's close button does).
 using System;
 using UnityEngine;
 
@@ -8,11 +8,8 @@ namespace AirpushSDK
     public class Vast2DManager : MonoBehaviour
     {
         public event Action OnVast2DDestoryed;
-        public bool endcardShown, endcardClickable;
-
-        public void ShowEndcard() { endcardShown = true; }
-        public void EnableEndcardClick(bool enable) { endcardClickable = enable; }
-        public void Close() { Destroy(gameObject); }
+        public void ShowEndcard() { }
+        public void EnableEndcardClick(bool enable) { }
 
         void OnDestroy() { if (OnVast2DDestoryed != null) OnVast2DDestoryed(); }
     }

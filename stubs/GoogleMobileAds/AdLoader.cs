@@ -1,7 +1,7 @@
 // Stand-in for GoogleMobileAds.Api.AdLoader and its Builder (custom native template ads).
 // LoadAd reaches no network: on a later frame it raises OnCustomNativeTemplateAdLoaded with the ad
 // the host registered in NativeAdRegistry for this ad unit and template, else OnAdFailedToLoad
-// with "no fill". The click handler is kept as given.
+// with "no fill".
 using System;
 using UnityEngine;
 
@@ -10,7 +10,6 @@ namespace GoogleMobileAds.Api
     public class AdLoader
     {
         public string adUnitId, templateId;
-        public Action<CustomNativeTemplateAd, string> clickHandler;
         public event EventHandler<CustomNativeEventArgs> OnCustomNativeTemplateAdLoaded;
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
 
@@ -23,7 +22,6 @@ namespace GoogleMobileAds.Api
             public Builder ForCustomNativeAd(string templateId, Action<CustomNativeTemplateAd, string> onClick)
             {
                 loader.templateId = templateId;
-                loader.clickHandler = onClick;
                 return this;
             }
 

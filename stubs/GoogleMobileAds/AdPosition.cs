@@ -1,5 +1,5 @@
 // Stand-in for GoogleMobileAds.Api.AdPosition: where a banner or native ad sits on screen.
 namespace GoogleMobileAds.Api
 {
-    public enum AdPosition { Top, Bottom, TopLeft, TopRight, BottomLeft, BottomRight, Center }
+    public enum AdPosition { Top, Bottom }
 }

@@ -6,8 +6,8 @@ using UnityEngine;
 
 public class GvrVideoPlayerTexture : MonoBehaviour
 {
-    public enum VideoType { Dash, HLS, Other }
-    public enum VideoPlayerState { Idle, Preparing, Buffering, Ready, Ended }
+    public enum VideoType { Dash, Other }
+    public enum VideoPlayerState { Idle, Preparing, Ready, Ended }
 
     public string videoURL, videoContentID;
     public VideoType videoType;

@@ -11,7 +11,6 @@ namespace UnityEngine
 {
     public class Camera : Behaviour
     {
-        public float fieldOfView = 60f;
         public static Camera main
         {
             get
@@ -36,7 +35,7 @@ namespace UnityEngine
     {
         public float volume = 1f, pitch = 1f;
         public AudioClip clip;
-        public bool mute, loop, playOnAwake;
+        public bool mute, loop;
         float startedAt = -1f;
 
         public void Play()
@@ -44,7 +43,6 @@ namespace UnityEngine
             startedAt = Time.time;
             Host.clips.Add(clip);
         }
-        public void Stop() { startedAt = -1f; }
         public bool isPlaying
         {
             get { return startedAt >= 0 && (loop || clip != null && Time.time < startedAt + clip.length); }
@@ -75,7 +73,6 @@ namespace UnityEngine
         public void SetInteger(string name, int value) { values[name] = value; }
         public int GetInteger(string name) { object v; return values.TryGetValue(name, out v) ? (int)v : 0; }
         public void SetTrigger(int id) { triggers.Add(id); }
-        public void SetTrigger(string name) { triggers.Add(StringToHash(name)); }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) { return new AnimatorStateInfo { state = "Idle" }; }
     }
 
@@ -87,7 +84,6 @@ namespace UnityEngine
     public class Animation : Behaviour
     {
         Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
-        public string played;
 
         public AnimationState this[string name]
         {
@@ -98,15 +94,15 @@ namespace UnityEngine
                 return s;
             }
         }
-        public bool Play() { played = "default"; return true; }
-        public bool Play(string name) { played = name; return true; }
+        public bool Play() { return true; }
+        public bool Play(string name) { return true; }
     }
 
     public class ParticleSystem : Component
     {
         public struct Particle
         {
-            public Vector3 velocity, position;
+            public Vector3 velocity;
         }
 
         public float startSize = 1f;
@@ -127,7 +123,6 @@ namespace UnityEngine
         }
         public void Play() { isPlaying = true; }
         public void Pause() { isPlaying = false; }
-        public void Stop() { isPlaying = false; }
     }
 
     public class Texture : Object
@@ -156,8 +151,7 @@ namespace UnityEngine
 
     public class Rigidbody : Component
     {
-        public float drag, mass = 1f;
-        public Vector3 velocity;
+        public float drag;
     }
 
     public class Collider : Component
@@ -179,7 +173,6 @@ namespace UnityEngine
         public GameObject gameObject;
         public Collider collider;
         public ContactPoint[] contacts;
-        public Transform transform { get { return gameObject.transform; } }
         public Collision(GameObject other, Vector3 point)
         {
             gameObject = other;
@@ -192,8 +185,6 @@ namespace UnityEngine
     {
         public Collider collider;
         public Vector3 point;
-        public float distance;
-        public Transform transform { get { return collider.transform; } }
     }
 
     public static class Physics
@@ -222,7 +213,7 @@ namespace UnityEngine
                     far = Math.Min(far, Math.Max(t1, t2));
                     miss = near > far;
                 }
-                if (!miss && near < best) { best = near; hit = new RaycastHit { collider = box, point = origin + d * near, distance = near }; }
+                if (!miss && near < best) { best = near; hit = new RaycastHit { collider = box, point = origin + d * near }; }
             }
             return hit.collider != null;
         }
@@ -231,7 +222,6 @@ namespace UnityEngine
     public class GUITexture : Behaviour
     {
         public Rect pixelInset;
-        public Texture texture;
     }
 
     public static class GUI
@@ -252,22 +242,21 @@ namespace UnityEngine
         }
     }
 
-    // A real HTTP GET, done in the background; a yield on it waits until it is done.
+    // A real HTTP GET, done in the background; a yield on it waits until it is done. Nothing reads
+    // the answer.
     public class WWW
     {
         static readonly HttpClient client = new HttpClient();
         public static List<string> requested = new List<string>();
-        public string url, text = "", error;
         Task task;
 
         public WWW(string url)
         {
-            this.url = url;
             requested.Add(url);
             task = Task.Run(async () =>
             {
-                try { text = await client.GetStringAsync(url); }
-                catch (Exception e) { error = e.Message; }
+                try { await client.GetStringAsync(url); }
+                catch (Exception) { }
             });
         }
         public bool isDone { get { return task.IsCompleted; } }
@@ -278,8 +267,7 @@ namespace UnityEngine
     // Host.installedPackages, records SendNotification and reads SDK_INT from Host.sdkInt.
     public class AndroidJavaObject : IDisposable
     {
-        internal string className;
-        public AndroidJavaObject(string className, params object[] args) { this.className = className; }
+        public AndroidJavaObject(string className, params object[] args) { }
         public T Call<T>(string method, params object[] args)
         {
             if (method == "isPackageInstalled") return (T)(object)Host.installedPackages.Contains((string)args[0]);

@@ -39,21 +39,20 @@ namespace UnityEngine
 
     public static class Time
     {
-        public static float time, deltaTime, unscaledDeltaTime, realtimeSinceStartup, timeScale = 1f;
+        public static float time, deltaTime, realtimeSinceStartup, timeScale = 1f;
         public static int frameCount;
 
         internal static void Advance(float delta)
         {
             frameCount++;
-            unscaledDeltaTime = delta;
             deltaTime = delta * timeScale;
             time += deltaTime;
             realtimeSinceStartup += delta;
         }
-        internal static void Reset() { time = deltaTime = unscaledDeltaTime = realtimeSinceStartup = 0f; timeScale = 1f; frameCount = 0; }
+        internal static void Reset() { time = deltaTime = realtimeSinceStartup = 0f; timeScale = 1f; frameCount = 0; }
     }
 
-    public enum RuntimePlatform { WindowsEditor, OSXEditor, LinuxEditor, Android, IPhonePlayer }
+    public enum RuntimePlatform { LinuxEditor, Android, IPhonePlayer }
 
     public static class Application
     {
@@ -62,7 +61,6 @@ namespace UnityEngine
         public static int loadedLevel;
         public static string loadedLevelName = "";
         public static string bundleIdentifier = "com.example.jetfighter";
-        public static string dataPath { get { return AppContext.BaseDirectory; } }
 
         // The build list of scene names, one a line, shipped beside the game's assembly.
         internal static void ReadBuildList()
@@ -106,10 +104,7 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Host.log.Add(message == null ? "Null" : message.ToString()); }
-        public static void LogError(object message) { Log(message); }
-        public static void LogWarning(object message) { Log(message); }
         public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-        public static void DrawLine(Vector3 start, Vector3 end) { }
     }
 
     public static class PlayerPrefs
@@ -126,12 +121,11 @@ namespace UnityEngine
         public static void SetInt(string key, int value) { values[key] = value; }
         public static void SetFloat(string key, float value) { values[key] = value; }
         public static void SetString(string key, string value) { values[key] = value; }
-        public static void DeleteKey(string key) { values.Remove(key); }
         public static void DeleteAll() { values.Clear(); }
         public static void Save() { }
     }
 
-    public enum KeyCode { None, A, C, F, G, M, N, Escape }
+    public enum KeyCode { A, C, M, N, Escape }
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
@@ -179,7 +173,6 @@ namespace UnityEngine
         public static bool GetKeyUp(string name) { return !now.Contains(name) && before.Contains(name); }
         public static bool GetKey(KeyCode key) { return GetKey(Name(key)); }
         public static bool GetKeyDown(KeyCode key) { return GetKeyDown(Name(key)); }
-        public static bool GetKeyUp(KeyCode key) { return GetKeyUp(Name(key)); }
         public static bool GetButton(string name) { return GetKey(name); }
         public static bool GetButtonDown(string name) { return GetKeyDown(name); }
         public static bool GetButtonUp(string name) { return GetKeyUp(name); }
@@ -187,8 +180,6 @@ namespace UnityEngine
         public static float GetAxis(string name) { float v; return axes.TryGetValue(name, out v) ? v : 0f; }
         public static float GetAxisRaw(string name) { float v = GetAxis(name); return v > 0 ? 1f : v < 0 ? -1f : 0f; }
         public static string[] GetJoystickNames() { return (string[])joysticks.Clone(); }
-        public static int touchCount { get { return touches.Length; } }
-        public static Touch GetTouch(int i) { return touches[i]; }
         public static bool GetMouseButton(int button) { return button == 0 && mouseNow; }
         public static bool GetMouseButtonDown(int button) { return button == 0 && mouseNow && !mouseBefore; }
         public static bool GetMouseButtonUp(int button) { return button == 0 && !mouseNow && mouseBefore; }
@@ -200,13 +191,11 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name;
-        public int buildIndex;
     }
 
     public static class SceneManager
     {
         public static void LoadScene(string name) { Application.LoadLevel(name); }
-        public static void LoadScene(int index) { Application.LoadLevel(index); }
-        public static Scene GetActiveScene() { return new Scene { name = Application.loadedLevelName, buildIndex = Application.loadedLevel }; }
+        public static Scene GetActiveScene() { return new Scene { name = Application.loadedLevelName }; }
     }
 }

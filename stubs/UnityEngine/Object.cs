@@ -31,12 +31,10 @@ namespace UnityEngine
             GameObject go = o is Component ? ((Component)o).gameObject : o as GameObject;
             if (go) go.transform.root.gameObject.kept = true;
         }
-        public static Object Instantiate(Object original) { return World.Clone(original, null); }
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
             return World.Clone(original, go => { go.transform.position = position; go.transform.rotation = rotation; });
         }
-        public static T Instantiate<T>(T original) where T : Object { return (T)World.Clone(original, null); }
     }
 
     public sealed class GameObject : Object
@@ -46,7 +44,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public Transform transform;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
@@ -55,7 +52,6 @@ namespace UnityEngine
             World.objects.Add(this);
         }
 
-        public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return active; } }
         public bool activeInHierarchy
         {
@@ -109,8 +105,6 @@ namespace UnityEngine
             return default(T);
         }
 
-        public bool CompareTag(string t) { return tag == t; }
-        public void SendMessage(string method) { SendMessage(method, null); }
         public void SendMessage(string method, object value)
         {
             if (!activeInHierarchy) return;
@@ -128,7 +122,6 @@ namespace UnityEngine
             foreach (GameObject g in World.objects.ToArray()) if (g.tag == tag && g.activeInHierarchy) return g;
             return null;
         }
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
         public static GameObject[] FindGameObjectsWithTag(string tag)
         {
             return World.objects.FindAll(g => g.tag == tag && g.activeInHierarchy).ToArray();
@@ -141,12 +134,8 @@ namespace UnityEngine
         public Transform transform { get { return gameObject.transform; } }
         public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
         public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
         public T GetComponentInParent<T>() { return gameObject.GetComponentInParent<T>(); }
-        public bool CompareTag(string t) { return gameObject.tag == t; }
-        public void SendMessage(string method) { gameObject.SendMessage(method, null); }
-        public void SendMessage(string method, object value) { gameObject.SendMessage(method, value); }
     }
 
     public class Behaviour : Component
@@ -162,7 +151,6 @@ namespace UnityEngine
                 if (awoken && gameObject.activeInHierarchy) World.Call(this, value ? "OnEnable" : "OnDisable", null, false);
             }
         }
-        public bool isActiveAndEnabled { get { return enabledField && gameObject.activeInHierarchy; } }
     }
 
     public class MonoBehaviour : Behaviour
@@ -174,21 +162,13 @@ namespace UnityEngine
         {
             World.invokes.Add(new World.Invocation { owner = this, method = method, due = Time.time + time, repeat = repeatRate });
         }
-        public void CancelInvoke() { World.invokes.RemoveAll(i => i.owner == (object)this); }
         public void CancelInvoke(string method) { World.invokes.RemoveAll(i => i.owner == (object)this && i.method == method); }
-        public bool IsInvoking(string method) { return World.invokes.Exists(i => i.owner == (object)this && i.method == method); }
 
         public Coroutine StartCoroutine(IEnumerator routine) { return World.Start(this, routine); }
-        public Coroutine StartCoroutine(string method) { Coroutine c = World.Start(this, (IEnumerator)World.Run(this, method, null, false)); c.method = method; return c; }
-        public void StopCoroutine(string method) { World.coroutines.RemoveAll(c => c.owner == this && c.method == method); }
-        public void StopCoroutine(IEnumerator routine) { World.coroutines.RemoveAll(c => c.owner == this && c.stack.Contains(routine)); }
-        public void StopCoroutine(Coroutine routine) { World.coroutines.Remove(routine); }
-        public void StopAllCoroutines() { World.coroutines.RemoveAll(c => c.owner == this); }
+        public Coroutine StartCoroutine(string method) { return World.Start(this, (IEnumerator)World.Run(this, method, null, false)); }
     }
 
-    public enum Space { World, Self }
-
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Vector3 lp;
         internal Quaternion lr = Quaternion.identity;
@@ -196,7 +176,7 @@ namespace UnityEngine
         internal Transform parentField;
         internal List<Transform> children = new List<Transform>();
 
-        public Transform parent { get { return parentField; } set { SetParent(value, true); } }
+        public Transform parent { get { return parentField; } }
         public void SetParent(Transform p) { SetParent(p, true); }
         public void SetParent(Transform p, bool worldPositionStays)
         {
@@ -207,9 +187,6 @@ namespace UnityEngine
             if (worldPositionStays) { position = pos; rotation = rot; }
         }
         public Transform root { get { return parentField == null ? this : parentField.root; } }
-        public int childCount { get { return children.Count; } }
-        public Transform GetChild(int i) { return children[i]; }
-        public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
         public Transform Find(string path)
         {
             Transform t = this;
@@ -242,8 +219,6 @@ namespace UnityEngine
         }
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
         public Vector3 forward { get { return rotation * Vector3.forward; } }
-        public Vector3 up { get { return rotation * Vector3.up; } }
-        public Vector3 right { get { return rotation * Vector3.right; } }
 
         public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
         public Vector3 InverseTransformPoint(Vector3 p)
@@ -252,20 +227,10 @@ namespace UnityEngine
             return new Vector3(q.x / s.x, q.y / s.y, q.z / s.z);
         }
 
-        public void Translate(Vector3 v) { Translate(v, Space.Self); }
-        public void Translate(Vector3 v, Space relativeTo) { position += relativeTo == Space.Self ? rotation * v : v; }
-        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
-        public void Translate(float x, float y, float z, Space relativeTo) { Translate(new Vector3(x, y, z), relativeTo); }
-        public void Rotate(Vector3 euler) { Rotate(euler, Space.Self); }
-        public void Rotate(Vector3 euler, Space relativeTo) { Turn(Quaternion.Euler(euler), relativeTo); }
-        public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z), Space.Self); }
-        public void Rotate(float x, float y, float z, Space relativeTo) { Rotate(new Vector3(x, y, z), relativeTo); }
-        public void Rotate(Vector3 axis, float angle) { Turn(Quaternion.AngleAxis(angle, axis), Space.Self); }
-        public void Rotate(Vector3 axis, float angle, Space relativeTo) { Turn(Quaternion.AngleAxis(angle, axis), relativeTo); }
-        void Turn(Quaternion q, Space relativeTo)
-        {
-            if (relativeTo == Space.Self) lr = lr * q; else rotation = q * rotation;
-        }
+        public void Translate(Vector3 v) { position += rotation * v; }
+        public void Rotate(Vector3 euler) { lr = lr * Quaternion.Euler(euler); }
+        public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
+        public void Rotate(Vector3 axis, float angle) { lr = lr * Quaternion.AngleAxis(angle, axis); }
         public void LookAt(Transform target) { LookAt(target.position); }
         public void LookAt(Vector3 point)
         {

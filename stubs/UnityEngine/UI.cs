@@ -24,7 +24,7 @@ namespace UnityEngine.UI
     public class Selectable : MonoBehaviour
     {
         public bool interactable = true;
-        public Image image { get { return GetComponent<Image>(); } set { } }
+        public Image image { get { return GetComponent<Image>(); } }
     }
 
     public class Button : Selectable { }
@@ -35,7 +35,6 @@ namespace UnityEngine.UI
         public float normalizedValue
         {
             get { return maxValue == minValue ? 0f : (value - minValue) / (maxValue - minValue); }
-            set { this.value = minValue + Mathf.Clamp(value, 0f, 1f) * (maxValue - minValue); }
         }
     }
 }

@@ -11,7 +11,6 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour owner;
-        internal string method;
         internal Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal object wait;
         internal float until;
