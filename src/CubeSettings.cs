@@ -41,9 +41,6 @@ public class CubeSettings : MonoBehaviour {
 	/// </summary>
 	public Vector3 GetTargetVideoPosition() {
 		Camera cam = Camera.main;
-		if (cam == null) {
-			return transform.position;
-		}
 		return cam.transform.position + cam.transform.forward * videoDistance;
 	}
 }

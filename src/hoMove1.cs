@@ -15,15 +15,7 @@ public class hoMove1 : MonoBehaviour {
 	public int point;
 
 	void Update () {
-		if (waypoints == null || waypoints.Length == 0) {
-			return;
-		}
-		point = Mathf.Clamp(point, 0, waypoints.Length - 1);
 		Transform target = waypoints[point];
-		if (!target) {
-			return;
-		}
-
 		Vector3 toTarget = target.position - transform.position;
 		float step = speed * Time.deltaTime;
 		if (toTarget.magnitude <= step) {
@@ -35,8 +27,6 @@ public class hoMove1 : MonoBehaviour {
 			transform.position += toTarget / toTarget.magnitude * step;
 		}
 
-		if (waypoints[point]) {
-			transform.LookAt(waypoints[point]);
-		}
+		transform.LookAt(waypoints[point]);
 	}
 }

@@ -210,7 +210,9 @@ public class WeaponsTests
         g.GuidedFireFiller = Scene.Make<Image>("Filler").gameObject.AddComponent<Button>();
         g.Filler = Scene.Make<Animator>("Filler");
         g.MainMenuItems = g.MCmenuItems = g.MFmenuItems = g.PmenuItems = new GameObject[0];
-        Scene.Make<hoMove1>("Target").tag = "Mover";
+        hoMove1 mover = Scene.Make<hoMove1>("Target");
+        mover.tag = "Mover";
+        mover.waypoints = new[] { Scene.Object("Waypoint").transform };
         DemoAI ai = Scene.Make<DemoAI>("AI");
         ai.g = g;
         ai.f = fc;

@@ -1,11 +1,10 @@
 // Stand-in for Airpush's AirPushAdHelper (the bridge to the native Airpush SDK); no network.
-// AirSmartWallAd(type) caches an ad of that type on the next frame, unless the host set noFill or
-// the type is not an AdsManagerUtil.AdType name. AirShowCachedAd(type) uses up the cached ad and,
+// AirSmartWallAd(type) caches an ad of that type on the next frame, unless the host set noFill.
+// AirShowCachedAd(type) uses up the cached ad and,
 // on the next frame, sends onAdReceived(type) then onAdLoaded(type) to every active scene object
 // (those with the method answer); with no cached ad of that type it sends onError(message).
 // The older callbacks go out too: onAdCached when a request is cached, and with a shown ad
 // onURLReceived("true") (video) or onOverlayTagReceived("true") (overlay).
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -23,7 +22,7 @@ namespace AirpushSDK
         {
             Host.Later(() =>
             {
-                if (noFill || !Enum.IsDefined(typeof(AdsManagerUtil.AdType), adType)) return;
+                if (noFill) return;
                 if (!cached.Contains(adType)) cached.Add(adType);
                 Send("onAdCached", adType);
             });
