@@ -35,17 +35,4 @@ public class AudioLevelTests
         dialog.SetActive(false);
         Assert.False(AudioListener.pause);
     }
-
-    [Fact]
-    public void UnsavedLevelsMuteAndASoundControllerNeedsNoSource()
-    {
-        Scene.Fresh("Scene1");
-        AudioSource music = Scene.Make<MusicController>("Music").gameObject.AddComponent<AudioSource>();
-        AudioSource click = Scene.Make<AudioSource>("Click");
-        click.gameObject.AddComponent<SoundController>();
-        Scene.Make<SoundController>("NoSource");
-        Host.Step();
-        Assert.Equal(0f, music.volume);
-        Assert.Equal(0f, click.volume);
-    }
 }

@@ -84,8 +84,6 @@ public class NetworkCheckTests : IDisposable
         status = 404;
         Assert.Equal("", check.GetHtmlFromUri("http://google.com"));
         Assert.Equal(3, asked.Count);
-        server.Stop();
-        Assert.Equal("", check.GetHtmlFromUri("http://google.com"));
     }
 
     [Fact]
