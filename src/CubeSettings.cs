@@ -37,7 +37,6 @@ public class CubeSettings : MonoBehaviour {
 
 	/// <summary>
 	/// Where the cube moves to play its video: videoDistance along the main camera's forward axis.
-	/// Without a main camera the cube stays where it is.
 	/// </summary>
 	public Vector3 GetTargetVideoPosition() {
 		Camera cam = Camera.main;

@@ -1,8 +1,8 @@
 // Stand-in for Airpush's AirPushAdHelper (the bridge to the native Airpush SDK); no network.
 // AirSmartWallAd(type) caches an ad of that type on the next frame, unless the host set noFill.
-// AirShowCachedAd(type) uses up the cached ad and,
-// on the next frame, sends onAdReceived(type) then onAdLoaded(type) to every active scene object
-// (those with the method answer); with no cached ad of that type it sends onError(message).
+// AirShowCachedAd(type) uses up the cached ad and, on the next frame, sends onAdReceived(type) then
+// onAdLoaded(type) to every active scene object (those with the method answer); with no cached ad
+// of that type it sends onError(message).
 // The older callbacks go out too: onAdCached when a request is cached, and with a shown ad
 // onURLReceived("true") (video) or onOverlayTagReceived("true") (overlay).
 using System.Collections.Generic;
