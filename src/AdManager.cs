@@ -245,7 +245,9 @@ public class AdManager : MonoBehaviour {
   }
 
   public void RequestClickUrl() {
-    ConfigureAndRequestTrackingUrl(clickUrl);
+    if (clickUrl != null) {
+      ConfigureAndRequestTrackingUrl(clickUrl);
+    }
   }
 
   private void RequestAdPixel(string pixelURL) {

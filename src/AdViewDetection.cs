@@ -110,7 +110,7 @@ public class AdViewDetection : MonoBehaviour, IGvrGazeResponder {
 		}
 
 		// If cube is not active, post enter callback.
-		if (!cubeManager.cubeMode.IsActive() && isAdLoaded) {
+		if (cubeManager.cubeMode != null && !cubeManager.cubeMode.IsActive() && isAdLoaded) {
 			// -1 marks a repeat gaze. Analytics logs only values above zero as first-gaze time.
 			GetComponent<AdvrEventSystem> ().NotifyGazeStarted (-1);
 			cubeGazeStopWatch.Start ();
@@ -126,7 +126,7 @@ public class AdViewDetection : MonoBehaviour, IGvrGazeResponder {
 		isGazingAt = false;
 
 		// If cube is not active, post exit callback and reset the Cube.
-		if (!cubeManager.cubeMode.IsActive()) {
+		if (cubeManager.cubeMode != null && !cubeManager.cubeMode.IsActive()) {
 			GetComponent<GazeButton>().ResetLoadingBar();
 			GetComponent<GazeButton>().OnGazeExit();
 			cubeGazeStopWatch.Stop();
@@ -139,7 +139,7 @@ public class AdViewDetection : MonoBehaviour, IGvrGazeResponder {
 	}
 	// If it's not a rewarded ad, start Cube mode.
 	public void OnGazeTrigger() {
-		if (!cubeManager.cubeMode.IsActive() && !cubeSettings.isReward && isAdLoaded) {
+		if (cubeManager.cubeMode != null && !cubeManager.cubeMode.IsActive() && !cubeSettings.isReward && isAdLoaded) {
 			StartCubeMode();
 		}
 	}

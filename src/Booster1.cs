@@ -199,8 +199,10 @@ public class Booster1 : MonoBehaviour {
         if (BoosterCount>0)
         {
              // Rebuilds the bar at 5 s per charge. For example, 3 charges give RemainingTime 15
-             // and a fill of 3, which the Image clamps to a full bar.
+             // and a fill of 3, which the Image clamps to a full bar. The next press boosts for a
+             // full charge.
              tt = 5;
+             BoostTime = tt;
             RemainingTime = BoosterCount * 5;
             BoosterImage.fillAmount = RemainingTime / tt;
         }

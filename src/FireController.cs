@@ -61,9 +61,9 @@ public class FireController : MonoBehaviour {
 
         if (chk)
         {
-			wp.Shoot();
 			if (wp != null)
 			{
+				wp.Shoot();
 
                 if (wp.gameObject.tag == "missilel" && wp.Ammo ==0 && !chk3 && !gui.MFail && !gui.MComp)
                 {
@@ -127,13 +127,13 @@ public class FireController : MonoBehaviour {
     public void fireStart()
     {
         chk = true;
-        // Enlarges the fire button while held; fireStop undoes it, so calls must be paired.
+        // Enlarges the fire button while held; fireStop puts back the size saved in Start.
         fire.transform.localScale *= 1.25f;
     }
     public void fireStop()
     {
         chk = false;
-        fire.transform.localScale /= 1.25f;
+        fire.transform.localScale = tempLocalFireScale;
     }
     public void closeMissileBundle()
     {

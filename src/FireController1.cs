@@ -54,9 +54,9 @@ public class FireController1 : MonoBehaviour
 
         if (chk)
         {
-            wp1.Shoot();
             if (wp1 != null)
             {
+                wp1.Shoot();
                 // Opens the missile offer one second after running dry; chk3 stops it being
                 // scheduled again until it is closed.
                 if (wp1.gameObject.tag == "missilel" && wp1.Ammo == 0 && !chk3 && !gui.MFail && !gui.MComp)

@@ -62,12 +62,14 @@ public class GazeButton : MonoBehaviour, IGvrGazeResponder
                 // When the gaze leaves, the bar grows back at the same rate but never above its
                 // original width.
                 loadingBar.transform.localScale += new Vector3(Time.deltaTime / SHRINK_TIME, 0, 0);
+                loadingBar.transform.localScale = new Vector3(Mathf.Min(loadingBar.transform.localScale.x, originalScale.x), loadingBar.transform.localScale.y, loadingBar.transform.localScale.z);
             }
         }
     }
 
     void LateUpdate()
     {
+        float previous_forward = current_forward;
         if( expandOnGaze == true && (isGazingAt == true || gazeSignal == true) )
         {
             // Grows by 0.01 per frame up to 0.15, so the full pull toward the viewer takes 15
@@ -79,9 +81,9 @@ public class GazeButton : MonoBehaviour, IGvrGazeResponder
             current_forward = Mathf.Max(current_forward - EXPAND_INC, 0);
         }
 
-        // Applied on top of whatever position the frame already set; the offset is subtracted
-        // every LateUpdate, not stored.
-        transform.position -= current_forward * transform.forward;
+        // Only the change of the offset is applied, so the button returns to its place when the
+        // offset is back to 0.
+        transform.position -= (current_forward - previous_forward) * transform.forward;
     }
 
     public void ResetLoadingBar()

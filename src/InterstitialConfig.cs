@@ -56,9 +56,10 @@ public class InterstitialConfig : MonoBehaviour{
 
 		if ((panoVideoPlayer.PlayerState == GvrVideoPlayerTexture.VideoPlayerState.Ended) || 
 			(isPanoVideoPlaying && panoVideoPlayer.PlayerState == GvrVideoPlayerTexture.VideoPlayerState.Idle)) {
-			// Ended or Idle persists across frames, so this schedules a new ExitInterstitial every
-			// frame until the scene changes.
-			Invoke ("ExitInterstitial", 6.0f);
+			// Ended or Idle persists across frames, so the exit is scheduled only when none is
+			// pending.
+			if (!IsInvoking ("ExitInterstitial"))
+				Invoke ("ExitInterstitial", 6.0f);
                 
         }
     }

@@ -99,6 +99,10 @@ public class MainMenuController : MonoBehaviour {
                 {
                     quitdialog.SetActive(false);
                     Menu.SetActive(true);
+                    if (PlayerPrefs.GetInt("remove_ads") == 0)
+                    {
+                        AdsManager.Instance.hideLargeNativeAd();
+                    }
 
                 }
 

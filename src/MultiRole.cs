@@ -34,6 +34,7 @@ public class MultiRole : MonoBehaviour
 	    void Begin4(int fid, Vector2 pos)
 	    {
 	        Mag = Vector2.zero;
+	        Previous = pos;
 	    }
 	 
 	    void Ended4(int fid, Vector2 pos)
@@ -71,8 +72,8 @@ public class MultiRole : MonoBehaviour
 	            }
 	 
 	        Mag = Mag + (Current - Previous);
-	        // Previous is not reset on Begin, so the first delta of a drag is measured from the
-	        // last position of the previous drag.
+	        // Begin sets Previous to the touch point, so the first delta of a drag is measured from
+	        // where it started.
 	        Previous = Current;
 	        }
 	    }

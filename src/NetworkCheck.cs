@@ -48,7 +48,7 @@ public class NetworkCheck : MonoBehaviour {
 					{
 						
 						char[] cs = new char[80];
-						reader.Read(cs, 0, cs.Length);
+						reader.ReadBlock(cs, 0, cs.Length);
 						
 						foreach(char c in cs){
 

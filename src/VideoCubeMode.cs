@@ -22,9 +22,9 @@ public class VideoCubeMode : MonoBehaviour, ICubeMode{
 
     private const float DEMO_VIDEO_LENGTH = 22.0f;
     /// <summary>
-    /// The ${...} text is inside a const string, so it is not interpolated at runtime.
+    /// The assets folder inside the app's package, read when the demo cube starts.
     /// </summary>
-    private const string localPath = "jar:file://${Application.dataPath}!/assets/";
+    private static string localPath { get { return "jar:file://" + Application.dataPath + "!/assets/"; } }
     private const string localVideoName = "default.mp4";
 
     private bool isCubeVideoModeActive = false;

@@ -18,9 +18,10 @@ public class follow : MonoBehaviour {
     /// </summary>
     void LateUpdate()
     {
-        // At any arena edge the jet turns 180 degrees about Y. Z edges are checked before x, so at
-        // most one turn happens per frame.
-        if (transform.position.z >= maxz)
+        // At any arena edge the jet turns 180 degrees about Y while it still heads out, so it turns
+        // once even if it stays beyond the edge for a few frames. Z edges are checked before x, so
+        // at most one turn happens per frame.
+        if (transform.position.z >= maxz && transform.forward.z > 0)
         {
 
 
@@ -30,7 +31,7 @@ public class follow : MonoBehaviour {
             GetComponent<JetController>().rot = transform.localEulerAngles;
         }
 
-        else if (transform.position.z <= minz)
+        else if (transform.position.z <= minz && transform.forward.z < 0)
         {
             
             transform.Rotate(new Vector3(0, 180f, 0));
@@ -39,7 +40,7 @@ public class follow : MonoBehaviour {
         }
 
 
-        else if (transform.position.x >= maxX)
+        else if (transform.position.x >= maxX && transform.forward.x > 0)
         {
             transform.Rotate(new Vector3(0, 180f, 0));
             GetComponent<JetController>().rot = transform.localEulerAngles;
@@ -48,7 +49,7 @@ public class follow : MonoBehaviour {
 
 
 
-        else if (transform.position.x <= minx)
+        else if (transform.position.x <= minx && transform.forward.x < 0)
         {
            transform.Rotate(new Vector3(0, 180f, 0));
             GetComponent<JetController>().rot = transform.localEulerAngles;

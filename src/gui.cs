@@ -55,6 +55,7 @@ public class gui : MonoBehaviour {
     bool chk;
     bool chk2;
     bool Pchk;
+    Color guidedFireColor, guidedFillerColor;
 
 
     /// <summary>
@@ -517,7 +518,9 @@ public class gui : MonoBehaviour {
             TopBar.SetActive(false);
             PauseMenu.SetActive(true);
             // The fire button is hidden by setting its alpha to 0, and the filler is blanked
-            // completely.
+            // completely. unpause puts back the colors saved here.
+            guidedFireColor = GuidedFire.image.color;
+            guidedFillerColor = GuidedFireFiller.image.color;
             GuidedFire.image.color = new Vector4(GuidedFire.image.color.r, GuidedFire.image.color.g, GuidedFire.image.color.b, 0);
             GuidedFireFiller.image.color = new Vector4(GuidedFire.image.color.r, 0, 0, 0);
 
@@ -563,6 +566,11 @@ public class gui : MonoBehaviour {
            
             Time.timeScale = 1;
             p = false;
+            // A resume within 0.35 s of the pause must not let the staged ads and time stop run.
+            CancelInvoke("mediation");
+            CancelInvoke("timeStop");
+            GuidedFire.image.color = guidedFireColor;
+            GuidedFireFiller.image.color = guidedFillerColor;
             AccelerometerCalibrator.Calliberate();
 
         PauseMenu.SetActive(false);

@@ -116,7 +116,7 @@ public class ArcadeCameraTests
         Scene.Make<MultiRole>("MultiRole");
         Host.Step();
         Host.Hold("Fire1", true);
-        foreach (int x in new[] { 100, 150, 200, -1, 200, 150, 100 })
+        foreach (int x in new[] { 100, 150, 200, -1, 200, 150, 100, -1, 1000, 1010, 1020 })
         {
             Host.Mouse(x > 0, new Vector3(x, 0, 0));
             Host.Step();

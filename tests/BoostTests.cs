@@ -122,8 +122,12 @@ public class BoostTests
         Assert.True(!blur.enabled && blur.blurAmount == 0);
         b.BoostStart();
         Assert.True(b.BoosterBundle.activeSelf && Time.timeScale == 0f);
+        b.BoostStop();
         PlayerPrefs.SetInt("boosts", 3);
         b.HideBoosterBundle();
         Assert.True(b.RemainingTime == 15f && Time.timeScale == 1f);
+        b.BoostStart();
+        Host.Run(0.5f);
+        Assert.Equal(3, PlayerPrefs.GetInt("boosts"));
     }
 }

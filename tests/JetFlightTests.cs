@@ -180,5 +180,10 @@ public class JetFlightTests
         Host.Run(1.2f);
         Assert.Equal(180f, jet.transform.localEulerAngles.y, 2);
         Assert.InRange(jet.transform.position.z, 800, 995);
+        jet.sp = 5;
+        jet.Throtle.value = 0;
+        jet.transform.position = new Vector3(0, 100, -1000.5f);
+        Host.Run(0.5f);
+        Assert.True(jet.transform.forward.z > 0.99f && jet.transform.position.z > -1000.45f);
     }
 }

@@ -55,6 +55,11 @@ public class MainMenuTests
         Assert.True(AdsManager.Instance.largeNative.showing);
         menu.Dissmissquit();
         Assert.False(menu.quitdialog.activeSelf || AdsManager.Instance.largeNative.showing);
+        Host.Press("escape");
+        Host.Step();
+        Host.Press("escape");
+        Host.Step();
+        Assert.False(menu.quitdialog.activeSelf || AdsManager.Instance.largeNative.showing);
 
         menu.more();
         menu.Rate();

@@ -118,13 +118,23 @@ public class MissionOutcomeTests
     {
         Level("Scene1");
         AdsManager ads = AdsManager.Instance;
+        Color filler = g.GuidedFireFiller.image.color = Color.green;
         Host.Press("escape");
         Host.Run(0.5f);
         Assert.True(gui.p && g.PauseMenu.activeSelf && !g.TopBar.activeSelf);
         Assert.True(ads.banner.showing && ads.largeNative.showing && Time.timeScale == 0.001f);
+        Assert.Equal(0f, g.GuidedFire.image.color.a);
         Back();
         Assert.False(gui.p || g.PauseMenu.activeSelf || ads.banner.showing || ads.largeNative.showing);
         Assert.True(g.TopBar.activeSelf && Time.timeScale == 1);
+        Assert.Equal(Color.white, g.GuidedFire.image.color);
+        Assert.Equal(filler, g.GuidedFireFiller.image.color);
+        g.pause();
+        Host.Run(0.2f);
+        g.unpause();
+        Host.Run(0.5f);
+        Assert.False(gui.p || ads.banner.showing || ads.largeNative.showing);
+        Assert.Equal(1, Time.timeScale);
         g.pause();
         Host.Run(0.5f);
         g.Menu();

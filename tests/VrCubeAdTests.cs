@@ -145,7 +145,23 @@ public class VrCubeAdTests
         Host.Step(0.05f);
         Host.Run(1f);
         Assert.True(Playing(cube));
-        Assert.Contains("NullReferenceException: Object reference not set to an instance of an object.", Host.log);
+        Assert.DoesNotContain("NullReferenceException: Object reference not set to an instance of an object.", Host.log);
+        Assert.Equal("jar:file://" + Application.dataPath + "!/assets/default.mp4", cube.GetComponentInChildren<GvrVideoPlayerTexture>().videoURL);
+    }
+
+    [Fact]
+    public void ExpandedGazeButtonComesBackToItsPlace()
+    {
+        Fresh("GVR Ad Scene", false);
+        GazeButton b = Button(Scene.Object("Close"));
+        b.expandOnGaze = true;
+        Host.Step();
+        b.OnGazeEnter();
+        Host.Run(1f);
+        Assert.Equal(-0.15f, b.transform.position.z, 3);
+        b.OnGazeExit();
+        Host.Run(1f);
+        Assert.Equal(0f, b.transform.position.z, 3);
     }
 
     [Fact]

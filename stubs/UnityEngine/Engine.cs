@@ -61,6 +61,7 @@ namespace UnityEngine
         public static int loadedLevel;
         public static string loadedLevelName = "";
         public static string bundleIdentifier = "com.example.jetfighter";
+        public static string dataPath = AppContext.BaseDirectory.TrimEnd('/');
 
         // The build list of scene names, one a line, shipped beside the game's assembly.
         internal static void ReadBuildList()

@@ -162,6 +162,7 @@ namespace UnityEngine
             World.invokes.Add(new World.Invocation { owner = this, method = method, due = Time.time + time, repeat = repeatRate });
         }
         public void CancelInvoke(string method) { World.invokes.RemoveAll(i => i.owner == (object)this && i.method == method); }
+        public bool IsInvoking(string method) { return World.invokes.Exists(i => i.owner == (object)this && i.method == method); }
 
         public Coroutine StartCoroutine(IEnumerator routine) { return World.Start(this, routine); }
         public Coroutine StartCoroutine(string method) { return World.Start(this, (IEnumerator)World.Run(this, method, null, false)); }
