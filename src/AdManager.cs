@@ -304,10 +304,10 @@ public class AdManager : MonoBehaviour {
   }
 
   private string BuildPixelToken() {
-    const int TWELVE = 12;
+    const int TOKEN_DIGITS = 13;
     StringBuilder pixelToken = new StringBuilder();
-    // TWELVE + 1 gives 13 digits, each from the int form of Random.Range(0, 9), which excludes 9.
-    for (int i = 0; i < TWELVE + 1; i++)
+    // 13 digits, each from the int form of Random.Range(0, 9), which excludes 9.
+    for (int i = 0; i < TOKEN_DIGITS; i++)
     {
       pixelToken.Append(UnityEngine.Random.Range(0, 9));
     }

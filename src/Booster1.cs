@@ -203,7 +203,7 @@ public class Booster1 : MonoBehaviour {
              // full charge.
              tt = 5;
              BoostTime = tt;
-            RemainingTime = BoosterCount * 5;
+            RemainingTime = BoosterCount * tt;
             BoosterImage.fillAmount = RemainingTime / tt;
         }
       

@@ -33,9 +33,9 @@ public class CallbackTest : MonoBehaviour {
   }
 
 	/// <summary>
-	/// Receives the skip time from NotifySkipClicked, whatever the parameter is called.
+	/// Receives the skip time from NotifySkipClicked.
 	/// </summary>
-	private void SkipCallback(long firstInstallTime) {
+	private void SkipCallback(long firstSkipTime) {
     Debug.Log("Callback: Skip clicked");
 	}
   private void RewardCallback() {

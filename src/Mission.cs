@@ -40,10 +40,7 @@ public class Mission : MonoBehaviour {
 		if(asyncvar != null){
 			// The bar width is twice the load progress. A progress of 0.25 gives an x scale of
 			// 0.5, and 0.5 already fills it to 1.
-			double health = asyncvar.progress * 2f;
-
-
-			bar.localScale = new Vector3((float)health , bar.localScale.y, bar.localScale.z);
+			bar.localScale = new Vector3(asyncvar.progress * 2f, bar.localScale.y, bar.localScale.z);
 			
 		}
 	}

@@ -56,10 +56,7 @@ public class Mission2 : MonoBehaviour {
 		
 		if(asyncvar != null){
 			// Same scaling as in Mission: a progress of 0.5 gives a full bar.
-			double health = asyncvar.progress * 2f;
-			
-			
-			bar.localScale = new Vector3((float)health , bar.localScale.y, bar.localScale.z);
+			bar.localScale = new Vector3(asyncvar.progress * 2f, bar.localScale.y, bar.localScale.z);
 			
 		}
 	}

@@ -62,15 +62,15 @@ public class PlayerControlsSwitch : MonoBehaviour {
 	void Update()
 	{
 		//Update the current Status
-		int jsCount = 0;
+		int emptyNameCount = 0;
 		int LoopingTo = Input.GetJoystickNames().Length;
 		for (int i = 0; i < LoopingTo; i++)
 		{
-			if (Input.GetJoystickNames()[i].Equals(string.Empty)) jsCount++;
+			if (Input.GetJoystickNames()[i].Equals(string.Empty)) emptyNameCount++;
 		}
 
 		// True when at least one joystick name is non-empty, so names {"", "Pad"} give true.
-		jsConnectionStatus = (LoopingTo > 0 && jsCount < LoopingTo);
+		jsConnectionStatus = (LoopingTo > 0 && emptyNameCount < LoopingTo);
 		
 		if (jsConnectionStatus != lastJsConnectionStatus)
 		{

@@ -19,10 +19,7 @@ public class Splash : MonoBehaviour
 		if (asyncvar != null) {
 
 			// Progress runs from 0 to 1, so the bar's x scale runs from 0 to 2.
-			double Val = asyncvar.progress * 2;
-			
-			
-			bar.localScale = new Vector3 ((float)Val, bar.localScale.y, bar.localScale.z);
+			bar.localScale = new Vector3 (asyncvar.progress * 2, bar.localScale.y, bar.localScale.z);
 		}
 	}
 

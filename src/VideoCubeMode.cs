@@ -12,7 +12,7 @@ public class VideoCubeMode : MonoBehaviour, ICubeMode{
     private CubeManager cubeManager;
 
     public Texture closeTexture;
-    Texture originalLeftTexture;
+    Texture originalSideButtonTexture;
     public Texture installTexture;
     public GameObject videoObject;
 	public GameObject progressBar;
@@ -131,7 +131,7 @@ public class VideoCubeMode : MonoBehaviour, ICubeMode{
             // not destroyed mid-animation.
             if (cubeManager.myAnimator.GetCurrentAnimatorStateInfo(0).IsName("Idle"))
             {
-                    videoSideButton.GetComponent<Renderer>().material.mainTexture = originalLeftTexture;
+                    videoSideButton.GetComponent<Renderer>().material.mainTexture = originalSideButtonTexture;
                     videoObject.GetComponent<PlayVideo>().StopVideo();
                     if (didFinishVideo)
                     {
@@ -191,12 +191,12 @@ public class VideoCubeMode : MonoBehaviour, ICubeMode{
         didClickVideoButton = true;
 
         if(isVideoButtonLearnMore) {
-            // Elapsed time and hotzone are both reported as 0.
-            eventSystem.NotifyInstallClick(/* elapsedTime */ 0, /* hotzoneId */ 0);   
+            // Position and first install time are both reported as 0.
+            eventSystem.NotifyInstallClick(/* currentPosition */ 0, /* firstInstallTime */ 0);   
         }
         else
         {
-            eventSystem.NotifySkipClicked(/* elapsedTime */ 0);
+            eventSystem.NotifySkipClicked(/* firstSkipTime */ 0);
         }
        
         Exit();
@@ -210,7 +210,7 @@ public class VideoCubeMode : MonoBehaviour, ICubeMode{
         }
        
         GetComponent<NotificationCubeMode>().Notify();
-        eventSystem.NotifyInstallClick(videoObject.GetComponent<GvrVideoPlayerTexture>().CurrentPosition, /* hotzoneId */ 0);
+        eventSystem.NotifyInstallClick(videoObject.GetComponent<GvrVideoPlayerTexture>().CurrentPosition, /* firstInstallTime */ 0);
     }
 
     public bool IsActive() {
@@ -261,7 +261,7 @@ public class VideoCubeMode : MonoBehaviour, ICubeMode{
 
         videoSideButton.GetComponent<GazeButton>().SetCollider(true);
         // Saved so the teardown in Update can restore the button's texture.
-        originalLeftTexture = videoSideButton.GetComponent<Renderer>().material.mainTexture;
+        originalSideButtonTexture = videoSideButton.GetComponent<Renderer>().material.mainTexture;
         isVideoButtonLearnMore = cubeSettings.isReward || InterstitialConfig.isInterstitial();
 
         videoSideButton.GetComponent<Renderer>().material.mainTexture = isVideoButtonLearnMore ? installTexture : closeTexture;
