@@ -5,8 +5,8 @@ using AdNetworks;
 /// <summary>
 /// The one ads object behind AdsManager.Instance, made on first use and kept across scene loads.
 /// Each ad (AdMob banner, interstitial, native and rewarded, Unity Ads, Heyzap, AppLovin) is an
-/// AdNetwork: an init keeps the id and loads the ad, a show shows it only once it has loaded, and a
-/// shown full-screen ad is loaded again for the next show.
+/// AdNetwork: an init keeps the id and (but for AppLovin) loads the ad, a show shows it only once
+/// it has loaded, and a shown full-screen ad is loaded again for the next show.
 /// </summary>
 public class AdsManager : MonoBehaviour {
 

@@ -10,7 +10,7 @@ public class FireControllerBullet : MonoBehaviour {
 	Rect RectFire;
 	public WeaponLauncher AAR;
 	void Start () {
-		// The rect sits in the bottom-right corner and is square, both sides taken from screen
+		// The rect sits in the top-right corner and is square, both sides taken from screen
 		// height, so it keeps its shape on any aspect ratio.
 		RectFire=new Rect(Screen.width*0.837f,Screen.height*0.80f,Screen.height*0.2f,Screen.height*0.2f);
 		TouchHandler.stimulateMouseTouches=true;

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class RotateAd : MonoBehaviour {
     /// <summary>
-    /// Degrees per second about the world up axis.
+    /// Degrees per second about its own up axis.
     /// </summary>
     float rotateSpeed = 6f;
     float resetDamping = 0.05f;

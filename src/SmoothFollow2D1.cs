@@ -8,7 +8,7 @@ public class SmoothFollow2D1 : MonoBehaviour {
 
 	public Transform target;
 	/// <summary>
-	/// Fraction of the remaining distance covered per second.
+	/// Each frame covers smoothSpeed times deltaTime of the remaining distance.
 	/// </summary>
 	public float smoothSpeed = 5f;
 

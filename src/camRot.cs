@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Turns the camera round the scene while enabled: round the target about the world up axis, or in
-/// place about its own y axis when there is no target. ShowCase switches it on and off.
+/// place about the world up axis when there is no target. ShowCase switches it on and off.
 /// </summary>
 public class camRot : MonoBehaviour {
 
