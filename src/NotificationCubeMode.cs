@@ -49,8 +49,7 @@ public class NotificationCubeMode : MonoBehaviour, ICubeMode
     public void Notify()
     {
 
-        AdvrNotificationHelper.AdvrNotification notification = this.GetComponent<AdManager>().notificationData;
-        AdvrNotificationHelper.addNotification(notification);
+        AdvrNotificationHelper.addNotification(this.GetComponent<AdManager>().notificationData);
 
     }
 
