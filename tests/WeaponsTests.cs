@@ -45,9 +45,14 @@ public class WeaponsTests
     public void FireShootsChosenLauncherAndEmptyMissilesOpenBundle()
     {
         FireController fc = Weapons<FireController>("Scene1");
+        GameObject round = Scene.Object("Round");
+        round.AddComponent<CollisionCashChecker>().Amount = 75;
+        gun.Missile = Host.Prefab(round);
         fc.fireStart();
         Host.Step();
         Assert.True(gun.Ammo == 3 && fc.bulletCounter.text == "75%" && fc.MissileCounter.text == "100%");
+        Host.Collide(GameObject.Find("Round(Clone)"), enemy, Vector3.zero);
+        Assert.Equal(75, PlayerPrefs.GetInt("cash"));
         fc.fireStop();
         fc.change();
         fc.fireStart();
